@@ -37,7 +37,7 @@ public class PlayerCamera : MonoBehaviour {
 		if(Game.start){
 			RaycastHit hit;
 			Vector3 END = transform.TransformDirection(Vector3.forward)*distance;
-			if(Physics.Raycast (transform.position, END, out hit)){
+			if(Physics.Raycast (transform.position, END, out hit, distance)){
 				float distance = hit.distance;
 				
 				if (hit.transform.tag == "Glasses") {
