@@ -44,6 +44,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			GameObject.all.Clear();
 			MonoBehaviour.routines.Clear();
+			Physics.touching.Clear();
 			Input.Clear(true);
 			Time.time = 0f;
 			Cursor.visible = true;
@@ -103,7 +104,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		static HashSet<(BoxCollider, BoxCollider)> touching = new();
+		internal static HashSet<(BoxCollider, BoxCollider)> touching = new();
 		internal static List<T> Live<T>() => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
 		// the nearest box that the ray enters; a box that holds the origin is not hit
