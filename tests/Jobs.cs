@@ -166,6 +166,11 @@ public class Jobs {
 		Assert.True(Glasses.on);
 		Play("wait 0.5");
 		Assert.False(Glasses.on);
+		// looked at with the glasses off: no pair thrown
+		Play("Action");
+		Place("Player", -2f, 4f);
+		Play("wait 0.5");
+		Assert.Null(Find("Glasses"));
 	}
 
 	[Fact]

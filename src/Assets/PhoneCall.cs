@@ -32,7 +32,7 @@ public class PhoneCall : MonoBehaviour {
 			if(look){
 				HUD.SetActive(true);
 				if(!hospital){
-					Camera.main.SendMessage("Drop");
+					if(Glasses.on) Camera.main.SendMessage("Drop");
 				}else{
 					if(Input.GetButtonDown("Action")){
 						phone = true;
