@@ -60,12 +60,12 @@ public class Jobs {
 
 	[Fact]
 	public void ViewFlagsWhatItSeesWithinFiveMetresBlindAndPitches() {
-		Place("Player", 1.5f, -5f);
-		Play("Start", "wait 0.1");
-		Assert.False(Wheelchair.look);
 		Place("Player", 1.5f, 0f);
-		Play("wait 0.1");
+		Play("Start", "wait 0.1");
 		Assert.True(Wheelchair.look);
+		Place("Player", 1.5f, -5f);
+		Play("wait 0.1");
+		Assert.False(Wheelchair.look);
 		Transform view = Camera.main.transform;
 		Play("RVertical=-1", "wait 0.2");
 		Assert.Equal(0f, view.localEulerAngles.x);
@@ -73,7 +73,6 @@ public class Jobs {
 		Assert.Equal(11f, view.localEulerAngles.x, 0.1f);
 		Play("Reset", "wait 0.1");
 		Assert.Equal(-1f, view.TransformDirection(Vector3.forward).y, 0.001f);
-		Assert.False(Wheelchair.look);
 	}
 
 	[Fact]

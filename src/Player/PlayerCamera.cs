@@ -60,6 +60,8 @@ public class PlayerCamera : MonoBehaviour {
 				}else{
 					PhoneCall.look = false;	
 				}
+			}else{
+				PickUpGlasses.look = Wheelchair.look = TurnOnRadio.look = PhoneCall.look = false;
 			}
 		}
 
