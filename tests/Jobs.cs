@@ -108,6 +108,7 @@ public class Jobs {
 
 	[Fact]
 	public void CarKnocksTheGlassesOffAndTheyArePickedUpAgain() {
+		Place("CrashCar", 12f, -10f);
 		PutGlassesOn();
 		Play("Horizontal=1", "wait 1.5", "Horizontal=0");
 		Assert.True(Find("Player").transform.position.x > 0.8f && Glasses.on);
@@ -117,6 +118,7 @@ public class Jobs {
 		Play("Action", "wait 1.2");
 		Assert.True(Glasses.on);
 		Assert.Null(Find("Glasses"));
+		Assert.Null(Find("White"));
 	}
 
 	[Fact]
@@ -229,12 +231,5 @@ public class Jobs {
 		Play("");
 		Assert.NotNull(Find("Flash"));
 		Assert.Null(Find("Phone"));
-	}
-
-	[Fact]
-	public void CrashCarHarmlessWhileTheRadioIsOff() {
-		Place("CrashCar", 12f, -10f);
-		Play("Start", "wait 1");
-		Assert.Null(Find("White"));
 	}
 }
