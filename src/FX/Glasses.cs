@@ -48,12 +48,10 @@ public class Glasses : MonoBehaviour {
 		if(on){
 			targetAperture = sharpness;
 			targetWarp = glassWarp;
-			targetWarp = glassWarp;
 			GetComponent<SunShafts>().sunShaftBlurRadius = 1f;
 		}else{
 			GetComponent<SunShafts>().sunShaftBlurRadius = 2.5f;
 			targetAperture = blindness;
-			targetWarp = 0.03f;
 			targetWarp = 0.03f;
 		}
 		//set FX
