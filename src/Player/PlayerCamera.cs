@@ -38,8 +38,6 @@ public class PlayerCamera : MonoBehaviour {
 			RaycastHit hit;
 			Vector3 END = transform.TransformDirection(Vector3.forward)*distance;
 			if(Physics.Raycast (transform.position, END, out hit, distance)){
-				float distance = hit.distance;
-				
 				if (hit.transform.tag == "Glasses") {
 					PickUpGlasses.look = true;
 				}else{
