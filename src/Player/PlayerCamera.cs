@@ -36,8 +36,8 @@ public class PlayerCamera : MonoBehaviour {
 		}
 		if(Game.start){
 			RaycastHit hit;
-			Vector3 END = transform.TransformDirection(Vector3.forward)*distance;
-			if(Physics.Raycast (transform.position, END, out hit, distance)){
+			Vector3 direction = transform.TransformDirection(Vector3.forward)*distance;
+			if(Physics.Raycast (transform.position, direction, out hit, distance)){
 				if (hit.transform.tag == "Glasses") {
 					PickUpGlasses.look = true;
 				}else{
