@@ -108,6 +108,7 @@ public class Jobs {
 
 	[Fact]
 	public void CarKnocksTheGlassesOffAndTheyArePickedUpAgain() {
+		// the crash car passes by while the radio is off
 		Place("CrashCar", 12f, -10f);
 		PutGlassesOn();
 		Play("Horizontal=1", "wait 1.5", "Horizontal=0");
